@@ -476,6 +476,18 @@ public partial class GameController : MainScriptCommon {
 		
 		return 1 + getOppHandIndex(_playerNo);
 	}
+
+	/// <summary>
+	/// Maps a seat in the current, shrunken numbering (1 for the first opponent still in the game)
+	/// to its index in m_oppHands, skipping the null slots of opponents who have left.
+	/// </summary>
+	private int getOppHandIndex(int _oppNo){
+		int index = -1;
+		for(int i=0; i<_oppNo; i++){
+			do{ index++; } while( m_oppHands[index] == null );
+		}
+		return index;
+	}
 	
 	/* play out management */
 	

@@ -232,8 +232,8 @@ public class Hand: MonoBehaviour
 	}
 	void showNextFare(int _fareIndex)
 	{
-		// Indices 0 and 1 both play the second token sound and every other index plays the first.
-		Sounds.playSound(_fareIndex==0?Sounds.MySoundClip.FareGiven2: _fareIndex==1?Sounds.MySoundClip.FareGiven2: Sounds.MySoundClip.FareGiven1);
+		// Fares 0, 1 and 2 play the first, second and third token sounds.
+		Sounds.playSound(_fareIndex==0?Sounds.MySoundClip.FareGiven1: _fareIndex==1?Sounds.MySoundClip.FareGiven2: Sounds.MySoundClip.FareGiven3);
 
         PackedSprite ps = Utils.createSprite(m_refFare, m_busPass.transform.position, Quaternion.AngleAxis(360*UnityEngine.Random.value, Vector3.forward));
 		ps.SetDrawLayer(5+_fareIndex);
