@@ -43,8 +43,13 @@ namespace UnityEngine
 		public static void loadLevel(int _level)
 		{
 			foreach (GameObject go in objects)
-				if (go.m_inScene && go.transform.parent == null && !go.m_keptOnLoad)
+			{
+				Transform root = go.transform;
+				while (root.parent != null)
+					root = root.parent;
+				if (go.m_inScene && !root.gameObject.m_keptOnLoad)
 					Object.Destroy(go);
+			}
 
 			ms_isBuilding = true;
 			ms_levelBuilders[_level]();
