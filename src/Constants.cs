@@ -5,7 +5,7 @@ using UnityEngine;
 /// an orthographic size of 50: the player's hand at the bottom, opponents 0, 1 and 2 at the left,
 /// the top and the right, the stock and the waste in the middle, and the bus route between them.
 /// </summary>
-public class Constants
+public static class Constants
 {
 	public const bool IS_ANDROID = true;		// the back button and the wide-screen camera code are for the phone build
 
@@ -50,7 +50,7 @@ public class Constants
 	public const float CARD_FADED_SCALE = 0.9f;
 
 	public const float INFO_ANIM_DURATION = 0.4f;
-	public static readonly EZAnimation.Interpolator INFO_INTERP = EZAnimation.cubicInOut;
+	public static readonly EZAnimation.Interpolator INFO_INTERP = EZAnimation.linear;
 	public const float DISSOLVE_ANIM_DURATION = 0.4f;
 	public const float DISSOLVE_MAX_SCALE = 1.5f;
 

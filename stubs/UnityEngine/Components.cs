@@ -49,9 +49,8 @@ namespace UnityEngine
 
 	public class Texture2D : Object
 	{
-		public Color color;
 		public Texture2D(int _width, int _height) { }
-		public void SetPixel(int _x, int _y, Color _color) { color = _color; }
+		public void SetPixel(int _x, int _y, Color _color) { }
 		public void Apply() { }
 	}
 

@@ -32,7 +32,7 @@ namespace UnityEngine
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quitRequested;
 
-		public static double time { get { return ms_frame * Time.deltaTime; } }
+		internal static double time { get { return ms_frame * Time.deltaTime; } }
 
 		/// <summary>The scene's objects, children included, in the order they joined it.</summary>
 		public static List<GameObject> objects { get { return new List<GameObject>(ms_scene); } }
@@ -79,7 +79,7 @@ namespace UnityEngine
 			ms_heldKey = null;
 		}
 
-		public static void runFrame()
+		static void runFrame()
 		{
 			++ms_frame;
 
