@@ -65,6 +65,14 @@ public class EZAnimation
 		return false;
 	}
 
+	/// <summary>A tween of one vector of the object's transform; a null _from (mode To) starts from its value then.</summary>
+	protected static void run(GameObject _go, Func<Transform, Vector3> _get, Action<Transform, Vector3> _set, Vector3? _from, Vector3 _to,
+							  Interpolator _interp, float _duration, float _delay, CompletionDelegate _done)
+	{
+		Transform t = _go.transform;
+		run(t, () => values(_get(t)), v => _set(t, vector(v)), _from.HasValue ? values(_from.Value) : null, values(_to), _interp, _duration, _delay, _done);
+	}
+
 	protected static float[] values(Vector3 _v) { return new float[] { _v.x, _v.y, _v.z }; }
 	protected static Vector3 vector(float[] _v) { return new Vector3(_v[0], _v[1], _v[2]); }
 	protected static float[] values(Color _c) { return new float[] { _c.r, _c.g, _c.b, _c.a }; }
@@ -101,13 +109,11 @@ public class AnimatePosition : EZAnimation
 {
 	public static void Do(GameObject _go, ANIM_MODE _mode, Vector3 _to, Interpolator _interp, float _duration, float _delay, CompletionDelegate _start, CompletionDelegate _done)
 	{
-		Transform t = _go.transform;
-		run(t, () => values(t.localPosition), v => t.localPosition = vector(v), null, values(_to), _interp, _duration, _delay, _done);
+		run(_go, t => t.localPosition, (t, v) => t.localPosition = v, null, _to, _interp, _duration, _delay, _done);
 	}
 	public static void Do(GameObject _go, ANIM_MODE _mode, Vector3 _from, Vector3 _to, Interpolator _interp, float _duration, float _delay, CompletionDelegate _start, CompletionDelegate _done)
 	{
-		Transform t = _go.transform;
-		run(t, null, v => t.localPosition = vector(v), values(_from), values(_to), _interp, _duration, _delay, _done);
+		run(_go, t => t.localPosition, (t, v) => t.localPosition = v, _from, _to, _interp, _duration, _delay, _done);
 	}
 }
 
@@ -116,13 +122,11 @@ public class AnimateRotation : EZAnimation
 {
 	public static void Do(GameObject _go, ANIM_MODE _mode, Vector3 _to, Interpolator _interp, float _duration, float _delay, CompletionDelegate _start, CompletionDelegate _done)
 	{
-		Transform t = _go.transform;
-		run(t, () => values(t.localRotation.eulerAngles), v => t.localRotation = Quaternion.Euler(vector(v)), null, values(_to), _interp, _duration, _delay, _done);
+		run(_go, t => t.localRotation.eulerAngles, (t, v) => t.localRotation = Quaternion.Euler(v), null, _to, _interp, _duration, _delay, _done);
 	}
 	public static void Do(GameObject _go, ANIM_MODE _mode, Vector3 _from, Vector3 _to, Interpolator _interp, float _duration, float _delay, CompletionDelegate _start, CompletionDelegate _done)
 	{
-		Transform t = _go.transform;
-		run(t, null, v => t.localRotation = Quaternion.Euler(vector(v)), values(_from), values(_to), _interp, _duration, _delay, _done);
+		run(_go, t => t.localRotation.eulerAngles, (t, v) => t.localRotation = Quaternion.Euler(v), _from, _to, _interp, _duration, _delay, _done);
 	}
 }
 
@@ -131,13 +135,11 @@ public class AnimateScale : EZAnimation
 {
 	public static void Do(GameObject _go, ANIM_MODE _mode, Vector3 _to, Interpolator _interp, float _duration, float _delay, CompletionDelegate _start, CompletionDelegate _done)
 	{
-		Transform t = _go.transform;
-		run(t, () => values(t.localScale), v => t.localScale = vector(v), null, values(_to), _interp, _duration, _delay, _done);
+		run(_go, t => t.localScale, (t, v) => t.localScale = v, null, _to, _interp, _duration, _delay, _done);
 	}
 	public static void Do(GameObject _go, ANIM_MODE _mode, Vector3 _from, Vector3 _to, Interpolator _interp, float _duration, float _delay, CompletionDelegate _start, CompletionDelegate _done)
 	{
-		Transform t = _go.transform;
-		run(t, null, v => t.localScale = vector(v), values(_from), values(_to), _interp, _duration, _delay, _done);
+		run(_go, t => t.localScale, (t, v) => t.localScale = v, _from, _to, _interp, _duration, _delay, _done);
 	}
 }
 
