@@ -91,6 +91,7 @@ public partial class GameController : MainScriptCommon {
 		m_btnSoundsToggle.SetToggleState( Prefs.playSounds ? "On" : "Off"); 
 		Sounds.toggleBackgroundMusic();
 
+		Utils.dropPending();
 		Utils.setSPManagerRef(m_spriteManagerRef);
 		
 		// Initialisation is delayed so the scene's other components finish Start first.

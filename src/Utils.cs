@@ -107,6 +107,11 @@ public class Utils : MonoBehaviour
 		instance.instSetSPManagerRef(_spRef);
 	}
 
+	public static void dropPending()
+	{
+		instance.instDropPending();
+	}
+
 	public static int getNewCardFrame(Card _card, bool _wasFaceUp, bool _isFaceUp)
 	{
 		return instance.instGetNewCardFrame(_card, _wasFaceUp, _isFaceUp);
@@ -236,6 +241,17 @@ public class Utils : MonoBehaviour
 	private void instSetSPManagerRef(SpriteManager _spRef)
 	{
 		m_spriteManagerRef = _spRef;
+	}
+	private void instDropPending()
+	{
+		// Utils outlives a level, but the moves of a table that was left never end, since their
+		// cards go with it: their callbacks, faces, layers, Invokes and repeaters are dropped so
+		// the next table's moves do not take them.
+		CancelInvoke();
+		m_qComplDels.Clear();
+		m_qCardsLayers.Clear();
+		m_qCardsFaces.Clear();
+		instInitRepeaters();
 	}
 	
 	//--------------------------------------------------------------

@@ -120,6 +120,30 @@ public class JobTests
 	}
 
 	[Fact]
+	public void quitWhileAnOpponentsCardMoves_theNextTableFromTheDifficultyMenuPlaysOn()
+	{
+		startTable(false, AI.DIFFICULTY.Casual);
+		click("Stock");
+		click("onClickedCard3");
+		wait(0.5f);
+		click("Quit");
+		waitFor(() => exists("MenuDifficulty"), 3);
+		wait(2);
+		click("Casual");
+		waitFor(() => exists("Stock") && waste == 1, 30);
+		wait(0.6f);
+
+		waitFor(() => Program.click("Stock") && player.numCardsAtHand == 4, 30);
+		wait(0.6f);
+		Card taken = player.cardsAtHand[3];
+		Assert.Equal(taken.cardId, taken.GetComponent<PackedSprite>().frame);
+		click("onClickedCard0");
+		waitFor(() => hand("OppHand2").numCardsAtHand == 4, 20);
+		waitFor(() => Program.click("Stock") && player.numCardsAtHand == 4, 20);
+		wait(0.6f);
+	}
+
+	[Fact]
 	public void stoppingTheBus_endsTheRoundAfterALap_theLastLosesAFare_thenANewDeal()
 	{
 		startTable(false, AI.DIFFICULTY.Expert);

@@ -27,17 +27,7 @@ static class Table
 		foreach (GameObject go in Host.objects)
 			if (go.name == "Fade")
 				UnityEngine.Object.Destroy(go);
-			else if (go.name == "UtilsSingleton")
-			{
-				Utils utils = go.GetComponent<Utils>();
-				foreach (string method in new[] { "instMyRepeat0", "instMyRepeat1", "instMyRepeat2", "setCurCardDrawLayer", "showSpriteFrame", "showSpriteFrameSO" })
-					utils.CancelInvoke(method);
-				foreach (string queue in new[] { "m_qComplDels", "m_qCardsLayers", "m_qCardsFaces" })
-				{
-					FieldInfo field = typeof(Utils).GetField(queue, BindingFlags.Instance | BindingFlags.NonPublic);
-					field.SetValue(utils, Activator.CreateInstance(field.FieldType));
-				}
-			}
+		Utils.dropPending();
 	}
 
 	/// <summary>The table after the deal, with the player to move.</summary>

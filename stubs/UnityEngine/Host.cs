@@ -134,7 +134,7 @@ namespace UnityEngine
 
 		internal static void cancelInvoke(MonoBehaviour _target, string _method)
 		{
-			ms_invokes.RemoveAll(inv => inv.target == _target && inv.method == _method);
+			ms_invokes.RemoveAll(inv => inv.target == _target && (_method == null || inv.method == _method));
 		}
 
 		internal static void startCoroutine(MonoBehaviour _target, IEnumerator _routine)

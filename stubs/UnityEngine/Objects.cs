@@ -80,6 +80,7 @@ namespace UnityEngine
 		public void Invoke(string _method, float _delay) { Host.invoke(this, _method, _delay, -1); }
 		public void InvokeRepeating(string _method, float _delay, float _rate) { Host.invoke(this, _method, _delay, _rate); }
 		public void CancelInvoke(string _method) { Host.cancelInvoke(this, _method); }
+		public void CancelInvoke() { Host.cancelInvoke(this, null); }
 		public void StartCoroutine(IEnumerator _routine) { Host.startCoroutine(this, _routine); }
 
 		/// <summary>Calls the parameterless method of that name, private ones included; false when there is none.</summary>
