@@ -218,12 +218,12 @@ public class Hand: MonoBehaviour
 	}
 
 	/// <summary>
-	/// The three fare slots are created on the first call only, so later calls reuse the same
-	/// array.
+	/// The three fare slots are created on the first call, and again once all fares were given
+	/// out; the other calls reuse the same array.
 	/// </summary>
 	public void takeNextBusFare(int _fareIndex)
 	{
-		if (m_numFaresLeft < 0)
+		if (m_numFaresLeft <= 0)
 		{
 			m_numFaresLeft = 3;
 			m_fares = new GameObject[3];

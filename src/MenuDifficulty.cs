@@ -31,8 +31,8 @@ public class MenuDifficulty : MainScriptCommon
 		// check for back button stuff
 		if (Constants.IS_ANDROID)
 		{
-			// GetKey fires on every frame the key is held, so one press can start several fades.
-			if (Input.GetKey(KeyCode.Escape))
+			// GetKeyDown fires only on the frame the key goes down, so one press starts one fade.
+			if (Input.GetKeyDown(KeyCode.Escape))
 				onClickedCancel();
 		}
 	}

@@ -13,12 +13,14 @@ public class MenuMain : MainScriptCommon
 	/// Static, so it stays set across scene reloads; only the very first Awake does the intro fade.
 	/// </summary>
 	static bool m_firstTime = true;
+	bool m_isReloading;		// this instance did the intro fade and is about to be replaced
 	void Awake()
 	{
 		if (m_firstTime)
 		{
 			// to have a smooth fade-in of the first screen
 			m_firstTime = false;
+			m_isReloading = true;
 			Texture2D whiteTexture = new Texture2D(1, 1);
 			whiteTexture.SetPixel(0, 0, Color.black);
 			whiteTexture.Apply();
@@ -53,7 +55,7 @@ public class MenuMain : MainScriptCommon
 	void Start()
 	{
 		// The first instance is about to be replaced by the reload, so nothing is animated.
-		if (m_firstTime)
+		if (m_isReloading)
 			return;
 
 		m_nextHighAlpha = 1;

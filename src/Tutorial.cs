@@ -93,6 +93,12 @@ public class Tutorial : MonoBehaviour {
 		// Save the callback reference
 		m_onDoneCurStep = _onDone;
 
+		// No Next click can come while the button is hidden, so call the callback now
+		if (!m_isBtnVisible[idx] && _onDone != null) {
+			m_onDoneCurStep = null;
+			_onDone();
+		}
+
 		// Disable tutorial if new round is started
 		if (_evt == EVENT.NewRound) {
 			// Panels already on screen still finish; only later events are skipped.

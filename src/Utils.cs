@@ -527,9 +527,14 @@ public class Utils : MonoBehaviour
 	
 	private void flipCard(EZAnimation anim)
 	{
-	    // Faces are dequeued in the order flips were started, which matches the order their shrink
-	    // animations finish only while every flip uses the same delay and duration.
+	    // Faces are queued in the order flips were started, but a flip with a shorter delay can
+	    // finish first, so the queue is turned until the face of the card just shrunk is at hand.
 	    CardInfo ci = m_qCardsFaces.Dequeue();
+		for (int i=m_qCardsFaces.Count ; i>0 && ci.card!=anim.GetSubject() ; --i)
+		{
+			m_qCardsFaces.Enqueue(ci);
+			ci = m_qCardsFaces.Dequeue();
+		}
 		
 		if(ci.cardId < 0)
 			ci.card.GetComponent<PackedSprite>().RevertToStatic();

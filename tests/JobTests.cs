@@ -54,6 +54,15 @@ public class JobTests
 		click("Cancel");
 		waitFor(() => exists("MenuMain"), 3);
 		wait(1.2f);
+
+		restartApp(false);
+		Host.loadLevel(1);
+		wait(2);
+		Host.holdKey(KeyCode.Escape);
+		Host.holdKey(KeyCode.Escape);		// held for two frames: one fade back
+		Assert.Single(all("Fade"));
+		waitFor(() => exists("MenuMain"), 3);
+		wait(1.2f);
 	}
 
 	[Fact]
@@ -169,6 +178,13 @@ public class JobTests
 		wait(1);
 		playRound(LOW_4, new Dictionary<string, int[]> { { "OppHand0", SPADES_31 }, { "OppHand1", HEARTS_31 }, { "OppHand2", DIAMONDS_20 } });
 		waitFor(() => tutorialPanel == "YouLose", 20);
+		wait(1);
+		for (int i = 0; i < 3; ++i)
+			player.takeNextBusFare(i);		// fares taken again after all three were given out
+		wait(1);
+		Assert.False(player.giveOutOneFare());
+		wait(1);
+		Assert.Equal(2, fares("PlayerHand"));
 		click("Next");
 		waitFor(() => exists("MenuDifficulty"), 3);
 		wait(1.2f);
@@ -211,6 +227,11 @@ public class JobTests
 		Assert.Equal("nothing", tutorialPanel);
 		takeAndThrow("Stock", 3);
 		Assert.Equal("nothing", tutorialPanel);
+		bool done = false;
+		Prefs.showTutorial = true;
+		find<Tutorial>("Tutorial").onEvent(Tutorial.EVENT.PlayerTookFromDeck, delegate() { done = true; });
+		Assert.Equal("PlayerTookFromDeck", tutorialPanel);
+		Assert.True(done);		// no Next is shown to wait for
 
 		startTable(true, AI.DIFFICULTY.Expert);
 		Assert.Equal("Welcome", tutorialPanel);

@@ -43,6 +43,9 @@ public class EZAnimation
 										 m_interp = _interp, m_duration = _duration, m_delay = _delay, m_done = _done });
 	}
 
+	/// <summary>What the tween animates: the object for a transform tween, else the sprite or text.</summary>
+	public object GetSubject() { return m_target is Transform ? (object)m_target.gameObject : m_target; }
+
 	/// <summary>Applies this frame's value; false once the tween has ended or its object is gone.</summary>
 	internal bool step(float _dt)
 	{

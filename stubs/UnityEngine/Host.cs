@@ -27,7 +27,7 @@ namespace UnityEngine
 		static int ms_levelToLoad = -1;
 		static long ms_frame;
 
-		internal static KeyCode? ms_heldKey;
+		internal static KeyCode? ms_heldKey, ms_heldLastFrame;
 
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quitRequested;
@@ -108,6 +108,7 @@ namespace UnityEngine
 				ms_levelToLoad = -1;
 				loadLevel(level);
 			}
+			ms_heldLastFrame = ms_heldKey;
 		}
 
 		static void runInvokes()
@@ -215,6 +216,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKey(KeyCode _key) { return Host.ms_heldKey == _key; }
+		public static bool GetKeyDown(KeyCode _key) { return Host.ms_heldKey == _key && Host.ms_heldLastFrame != _key; }
 	}
 
 	public static class Application
